@@ -2,7 +2,6 @@ using System;
 using Plugin.LogEventSinks;
 using Serilog;
 using Serilog.Configuration;
-using Serilog.Core;
 using Serilog.Events;
 
 namespace Plugin.Extensions
@@ -14,7 +13,7 @@ namespace Plugin.Extensions
         {
             return loggerConfiguration.Sink(new IikoSink(formatProvider),
                 LogEventLevel.Verbose,
-                (LoggingLevelSwitch) null);
+                null);
         }
     }
 }
